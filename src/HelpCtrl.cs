@@ -10,7 +10,7 @@ public class HelpCtrl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        helpHand = GameCtrl._instance.handCtrl.transform;
     }
 
     /// <summary>
