@@ -92,7 +92,7 @@ namespace UnityEngine
                 }
                 return list;
             }
-            if (value.GetType().IsSerializable && !value.GetType().IsArray)
+            if (value.GetType().IsDefined(typeof(SerializableAttribute), false) && !value.GetType().IsArray)
             {
                 object copy = memberwiseClone.Invoke(value, null);
                 map[value] = copy;
