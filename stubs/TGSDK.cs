@@ -37,7 +37,7 @@ namespace Together
         public static void ShowAd(string scene)
         {
             Debug.Log("TGSDK show ad " + scene);
-            if (CouldShowAd(scene))
+            if (initialized && preloaded)
             {
                 Call(AdShowSuccessCallback, scene);
                 Call(AdCompleteCallback, scene);

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+        internal static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         string objectName;
 
         public virtual string name
@@ -70,13 +70,13 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<object, object> map)
         {
             object mapped;
-            if (value == null || value is string || value is Object && !map.ContainsKey(value))
-            {
-                return value;
-            }
-            if (map.TryGetValue(value, out mapped))
+            if (value != null && map.TryGetValue(value, out mapped))
             {
                 return mapped;
+            }
+            if (value == null || value is string || value is Object)
+            {
+                return value;
             }
             Delegate call = value as Delegate;
             if (call != null)
@@ -100,11 +100,6 @@ namespace UnityEngine
                 return copy;
             }
             return value;
-        }
-
-        internal static Component CloneComponent(Component component)
-        {
-            return (Component)memberwiseClone.Invoke(component, null);
         }
     }
 
@@ -232,7 +227,7 @@ namespace UnityEngine
             copy.transform.SetParent(parent, false);
             foreach (Component component in components.Skip(1))
             {
-                Component clone = CloneComponent(component);
+                Component clone = (Component)memberwiseClone.Invoke(component, null);
                 clone.gameObject = copy;
                 clone.Reset();
                 copy.components.Add(clone);
