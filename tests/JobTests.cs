@@ -47,6 +47,9 @@ public class JobTests : GameTest
     public void Tapping_a_box_opens_a_spinner_and_a_gift_box_the_collection_view()
     {
         Start("isHelp=0", "Point_1=0");
+        Assert.InRange(GameObject.Find("Point1/Box(Clone)").transform.localPosition.y, 600f, 720f);
+        Play("wait 0.5");
+        Assert.Equal(0f, GameObject.Find("Point1/Box(Clone)").transform.localPosition.y);
         Play("tap Point1/Box(Clone)", "wait 0.2");
         Assert.StartsWith("openbox_", Sprite("Point1/Box(Clone)"));
         Play("wait 0.4");
