@@ -38,8 +38,7 @@ public class SpinnerItem : UIDragDropItem
     public void SetSpinner(int _id)
     {
         ID = _id;
-        // This table is indexed by ID directly, unlike the shop price table, which uses ID - 1.
-        threeSecondOutputDecimal = ConfigurationFile.threeSecondOutputDecimal[ID];
+        threeSecondOutputDecimal = ConfigurationFile.threeSecondOutputDecimal[ID - 1];
         icon.spriteName = "Spinner_" + ID;
         icon.MakePixelPerfect();
     }
@@ -99,7 +98,7 @@ public class SpinnerItem : UIDragDropItem
     {
         // The table's base value goes to GameCtrl.AddCoin, while the label shows that value
         // multiplied by the addition factor.
-        GameCtrl._instance.AddCoin(ConfigurationFile.threeSecondOutputDecimal[ID]);
+        GameCtrl._instance.AddCoin(ConfigurationFile.threeSecondOutputDecimal[ID - 1]);
 
         objCoinUp.gameObject.SetActive(true);
         // A single CoinUp child is reused. Its position and alpha are reset each time before

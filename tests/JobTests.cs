@@ -69,11 +69,11 @@ public class JobTests : GameTest
     [Fact]
     public void Spinners_earn_their_output_every_three_seconds()
     {
-        Start("isHelp=0", "Point_1=1", "numCoin=998");
-        Play("wait 3.2");
-        Assert.Equal("1.00K", Text("CoinText"));
-        Assert.Equal("4", Text("Point1/Spinner(Clone)/CoinUp(Clone)/Label"));
-        Assert.Equal(1, Logged("play CoinAudio"));
+        Start("isHelp=0", "Point_1=1", "Point_2=3");
+        Play("wait 3.1");
+        Assert.Equal("13.20", Text("CoinText"));
+        Assert.Equal("1.2", Text("Point1/Spinner(Clone)/CoinUp(Clone)/Label"));
+        Assert.Equal(2, Logged("play CoinAudio"));
     }
 
     [Fact]
@@ -105,6 +105,11 @@ public class JobTests : GameTest
         Assert.Equal(2f / 40, Find<UISlider>("LevelBar/bg").value, 4);
         Play("tap NewtopView/CloseBtn");
         Assert.False(Shown("NewtopView"));
+
+        Start("isHelp=0", "MaxID=39", "Point_1=39", "Point_2=39");
+        Play("wait 1", "drag Point1 Point2", "wait 0.1");
+        Assert.Equal("Spinner_40", Sprite("Point2/Spinner(Clone)/icon"));
+        Assert.Equal("Spinner_40", Sprite("NewtopView/icon"));
     }
 
     [Fact]
@@ -130,7 +135,7 @@ public class JobTests : GameTest
     {
         Start("isHelp=0", "Point_1=1");
         Play("wait 0.6");
-        Assert.Equal("1.33/S", Text("IncrementLabel"));
+        Assert.Equal("0.40/S", Text("IncrementLabel"));
         Assert.False(Shown("IncrementLabel/Addition"));
     }
 
@@ -191,11 +196,11 @@ public class JobTests : GameTest
     {
         Start("isHelp=0", "Point_1=1", "leaveTime=" + DateTime.Now.AddSeconds(-100));
         Play("wait 0.4");
-        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 66m, 68m);
+        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 20m, 20.4m);
         Assert.Equal(new[] { 2, 3, 4, 5, 6 }, Slots(0));
         Play("tap GainWindow/GetBtn");
         Assert.False(Shown("GainWindow"));
-        Assert.InRange(decimal.Parse(Text("CoinText")), 66m, 68m);
+        Assert.InRange(decimal.Parse(Text("CoinText")), 20m, 20.4m);
     }
 
     [Fact]
@@ -209,7 +214,7 @@ public class JobTests : GameTest
         Assert.True(Shown("IncrementLabel/Addition"));
         Play("wait 2.7");
         Assert.False(Shown("DoubleGoldView(Clone)"));
-        Assert.Equal("8.00", Text("CoinText"));
+        Assert.Equal("2.40", Text("CoinText"));
         Play("wait 118");
         Assert.False(Shown("VideoBtn/zhezhao"));
         Assert.False(Shown("IncrementLabel/Addition"));
@@ -229,7 +234,7 @@ public class JobTests : GameTest
         Play("drag Point2 Point3", "wait 1");
         Assert.True(Shown("View_5"));
         Assert.Equal(5, PlayerPrefs.GetInt("isHelp"));
-        Play("tap boxCtrl", "wait 260");
+        Play("tap boxCtrl", "wait 760");
         Assert.True(Shown("View_6"));
         Play("tap StoreBtn");
         Assert.False(Shown("View_6"));
@@ -249,7 +254,7 @@ public class JobTests : GameTest
         Start("isHelp=0", "Point_1=1", "level=2", "MaxID=3");
         Play("wait 3.2", "drag Point1 Point4", "pause");
         Restart();
-        Assert.Equal("4.00", Text("CoinText"));
+        Assert.Equal("1.20", Text("CoinText"));
         Assert.Equal("2", Text("LevelBar/bg/Label"));
         Assert.True(Shown("Point4/Spinner(Clone)"));
         Play("drag Point4 Point5", "quit");
@@ -336,9 +341,9 @@ public class JobTests : GameTest
     {
         Start("isHelp=5", "Point_1=1", "Point_2=1", "leaveTime=" + DateTime.Now.AddSeconds(-60));
         Play("wait 0.4");
-        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 80m, 82m);
+        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 24m, 24.6m);
         Play("drag Point1 Point2", "send Gain Init");
-        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 120m, 123m);
+        Assert.InRange(decimal.Parse(Text("GainWindow/Label")), 40m, 41m);
 
         Play("send UI Root StopTextAnim", "wait 0.2");
         Assert.Equal(1f, GameObject.Find("GainWindow/Label").transform.localScale.x);

@@ -84,10 +84,10 @@ public class RuleTests : GameTest
     {
         Start("isHelp=3", "Point_1=1", "leaveTime=" + DateTime.Now.AddHours(-5));
         Play("wait 0.4");
-        Assert.Equal("7.20K", Text("GainWindow/Label"));
+        Assert.Equal("2.16K", Text("GainWindow/Label"));
         Assert.Empty(Slots(0));
         Play("tap GainWindow/DoubleBtn");
-        Assert.Equal("14.40K", Text("CoinText"));
+        Assert.Equal("4.32K", Text("CoinText"));
     }
 
     [Fact]
