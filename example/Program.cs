@@ -44,7 +44,7 @@ public static class Program
                 Tap(Find(rest));
                 break;
             case "drag":
-                Drag(Find(words[1]), Find(words[2]));
+                Drag(Find(words[1]), words.Length > 2 ? Find(words[2]) : null);
                 break;
             case "send":
                 int cut = rest.LastIndexOf(' ');
@@ -60,7 +60,7 @@ public static class Program
                 Engine.Quit();
                 return false;
             default:
-                Console.WriteLine("commands: wait S, tap NAME, drag FROM TO, send NAME METHOD, show [NAME], pause, quit");
+                Console.WriteLine("commands: wait S, tap NAME, drag FROM [TO], send NAME METHOD, show [NAME], pause, quit");
                 break;
         }
         return true;
@@ -89,13 +89,14 @@ public static class Program
     }
 
     /// <summary>
-    /// Drops the drag item in from on what lies on top at to: its spinner or box, else to itself.
+    /// Drops the drag item in from on what lies on top at to: its spinner or box, else to itself;
+    /// with no to, on nothing.
     /// </summary>
     static void Drag(GameObject from, GameObject to)
     {
         GameObject item = from.GetComponentInChildren<UIDragDropItem>().gameObject;
         GameObject surface = to;
-        for (int i = to.transform.childCount - 1; i >= 0 && surface == to; i--)
+        for (int i = to == null ? -1 : to.transform.childCount - 1; i >= 0 && surface == to; i--)
         {
             Transform child = to.transform.GetChild(i);
             if (child.gameObject.activeSelf && (child.GetComponent<SpinnerItem>() != null || child.GetComponent<BoxItem>() != null))

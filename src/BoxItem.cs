@@ -86,7 +86,7 @@ public class BoxItem : MonoBehaviour
             t += Time.deltaTime;
             if (t > 0.05f)
             {
-                t = 0;
+                t -= 0.05f;
                 // Shows openbox_1 to openbox_10, then stops.
                 uis.spriteName = "openbox_" + i;
                 uis.MakePixelPerfect();

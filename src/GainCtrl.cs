@@ -81,6 +81,11 @@ public class GainCtrl : MonoBehaviour
 
             leaveSecond = 10800d;
         }
+        // A clock set back since the save counts as no time away.
+        else if (timeLong.TotalSeconds < 0d)
+        {
+            leaveSecond = 0d;
+        }
         else
         {
             leaveSecond = timeLong.TotalSeconds;

@@ -619,7 +619,7 @@ public class GameCtrl : MonoBehaviour
             n= 10 + 15 * level;
             for (int i = 0; level-i > 1; i++)
             {
-                n += (5 + i - 1) * (level - i);
+                n += (5 + i + 1) * (level - i);
             }
             transform.Find("LevelBar").Find("bg").GetComponent<UISlider>().value = experience / n;
         }

@@ -101,10 +101,10 @@ public class GoodsItem : MonoBehaviour
 
     public void ChangePrice( )
     {
-        // A price of exactly 1000 jumps straight to 1500. Any other price grows by 15%.
+        // Every price grows by 15%, as Init computes it from BuyNum.
         if (price == 1000 )
         {
-            price = 1500;
+            price = 1150;
         }
         else
         {

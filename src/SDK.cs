@@ -100,7 +100,7 @@ public class SDK : MonoBehaviour
     /// </summary>
     public void ShowVideoAds()
     {
-        TGSDK.ShowTestView("YOUR_STORE_AD_SCENE_ID");
+        TGSDK.ShowAd("YOUR_TRIPLE_AD_SCENE_ID");
     }
 
     /// <summary>

@@ -135,7 +135,11 @@ public class SpinnerItem : UIDragDropItem
 
     protected override void OnDragDropRelease(GameObject surface)
     {
-        if (surface.tag.Equals("Point"))
+        if (surface == null)
+        {
+            Recover();
+        }
+        else if (surface.tag.Equals("Point"))
         {
             // Only an empty slot (-1) accepts the drop. A slot holding a box or a spinner sends
             // this one back.

@@ -50,11 +50,6 @@ namespace Together
             }
         }
 
-        public static void ShowTestView(string scene)
-        {
-            ShowAd(scene);
-        }
-
         static void Call(Action<string> callback, string scene)
         {
             if (callback != null)

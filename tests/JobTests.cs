@@ -124,7 +124,7 @@ public class JobTests : GameTest
     [Fact]
     public void Experience_past_the_threshold_raises_the_level_and_grows_the_board()
     {
-        Start("isHelp=0", "level=6", "experience=209", "Point_1=1", "Point_2=1");
+        Start("isHelp=0", "level=6", "experience=249", "Point_1=1", "Point_2=1");
         Play("drag Point1 Point2", "wait 1.3");
         Assert.Equal("7", Text("LevelBar/bg/Label"));
         Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 8 }, Open());
@@ -162,7 +162,7 @@ public class JobTests : GameTest
         Assert.Equal("0.00", Text("StoreCoinText"));
         Assert.Equal(2, Slot(Slots(0).Single()).GetComponentInChildren<BoxItem>().spinnerLevel);
         Assert.Equal(1, PlayerPrefs.GetInt("BuyNum_2"));
-        Assert.Equal("1.50K", Text("Goods_2/price"));
+        Assert.Equal("1.15K", Text("Goods_2/price"));
         Play("tap Goods_2/BuyBtn");
         Assert.True(Shown("SorryView"));
         Play("tap SorryView/CloseBtn");
@@ -288,6 +288,7 @@ public class JobTests : GameTest
         Assert.True(Shown("GainWindow"));
         Time.timeScale = 0f;
         Play("send SDK ShowVideoAds");
+        Assert.Equal(1, Logged("TGSDK show ad YOUR_TRIPLE_AD_SCENE_ID"));
         Assert.False(Shown("GainWindow"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1, Logged("---------------------------------------OnAdRewardSuccess"));

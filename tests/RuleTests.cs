@@ -72,16 +72,22 @@ public class RuleTests : GameTest
     [Fact]
     public void A_spinner_dropped_on_a_box_another_level_or_off_the_board_goes_back()
     {
-        Start("isHelp=0", "Point_1=1", "Point_2=0", "Point_3=2");
-        Play("drag Point1 Point2", "drag Point1 Point3", "drag Point1 boxCtrl", "wait 0.1");
+        Start("isHelp=0", "Point_1=1", "Point_2=0", "Point_3=2", "Point_4=1");
+        Play("drag Point1 Point2", "drag Point1 Point3", "drag Point1 boxCtrl", "drag Point1", "wait 0.1");
+        Assert.Equal("3", Sprite("Point4"));
         Assert.Equal(Vector3.zero.ToString(), GameObject.Find("Point1/Spinner(Clone)").transform.localPosition.ToString());
         Assert.Equal(new[] { 1, 0, 2 }, new[] { Slot(1).isHaveItem, Slot(2).isHaveItem, Slot(3).isHaveItem });
         Assert.Equal("Spinner_2", Sprite("Point3/Spinner(Clone)/icon"));
     }
 
     [Fact]
-    public void Time_away_counts_three_hours_at_most_and_brings_no_boxes_during_steps_1_to_4()
+    public void Time_away_counts_three_hours_at_most_none_after_the_clock_goes_back_and_brings_no_boxes_during_steps_1_to_4()
     {
+        Start("isHelp=0", "Point_1=1", "numCoin=5000", "leaveTime=" + DateTime.Now.AddHours(1));
+        Play("wait 0.4");
+        Assert.False(Shown("GainWindow"));
+        Assert.Equal("5.00K", Text("CoinText"));
+
         Start("isHelp=3", "Point_1=1", "leaveTime=" + DateTime.Now.AddHours(-5));
         Play("wait 0.4");
         Assert.Equal("2.16K", Text("GainWindow/Label"));
