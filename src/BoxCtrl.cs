@@ -33,7 +33,7 @@ public class BoxCtrl : MonoBehaviour
         while (true)
         {
             // A null point leaves the slider frozen and shows "Full" instead of the countdown.
-            if (GameCtrl._instance.GetRandmPoint() != null) {
+            if (GameCtrl._instance.GetRandomPoint() != null) {
                 if (slider.value < 1)
                 {
                     //引导时不加速
@@ -67,29 +67,29 @@ public class BoxCtrl : MonoBehaviour
                                 float randomNumber = Random.Range(0f, 1f);
                                 if(randomNumber > 0.9f)
                                 {
-                                    CreateGiftBox(GameCtrl._instance.MaxID - 4, GameCtrl._instance.GetRandmPoint());
+                                    CreateGiftBox(GameCtrl._instance.MaxID - 4, GameCtrl._instance.GetRandomPoint());
                                 }
                                 else
                                 {
-                                    CreateGiftBox(GameCtrl._instance.MaxID - Random.Range(1, 5) - 4, GameCtrl._instance.GetRandmPoint());
+                                    CreateGiftBox(GameCtrl._instance.MaxID - Random.Range(1, 5) - 4, GameCtrl._instance.GetRandomPoint());
                                 }
                             }
                             else
                             {
                                 // MaxID 6 to 10: level from 2 up to MaxID-5; for MaxID 6 the range
                                 // collapses and gives 2.
-                                CreateGiftBox(Random.Range(2, GameCtrl._instance.MaxID - 4), GameCtrl._instance.GetRandmPoint());
+                                CreateGiftBox(Random.Range(2, GameCtrl._instance.MaxID - 4), GameCtrl._instance.GetRandomPoint());
                             }
                             
                         }
                         else
                         {
-                            CreateBox(1, GameCtrl._instance.GetRandmPoint());
+                            CreateBox(1, GameCtrl._instance.GetRandomPoint());
                         }
                     }
                     else
                     {
-                        CreateBox(1, GameCtrl._instance.GetRandmPoint());
+                        CreateBox(1, GameCtrl._instance.GetRandomPoint());
                     }
                 }
                 // Whole seconds left, e.g. value 0.35 with timeSize 10 shows 10-3 = 7.
@@ -140,24 +140,24 @@ public class BoxCtrl : MonoBehaviour
     }
 
     //创建宝箱指定ID
-    public static void CreateBox(int _sl, PointItem _point)
+    public static void CreateBox(int _spinnerLevel, PointItem _point)
     {
         BoxItem go = GameObject.Instantiate(Resources.Load<BoxItem>("Box"), _point.transform);
-        go.Init(_sl, _point);
+        go.Init(_spinnerLevel, _point);
     }
 
     //创建礼物宝箱
-    public void CreateGiftBox(int _sl, PointItem _point)
+    public void CreateGiftBox(int _spinnerLevel, PointItem _point)
     {
-        if (_sl < GameCtrl._instance.MaxID - 9)
+        if (_spinnerLevel < GameCtrl._instance.MaxID - 9)
         {
-            _sl = GameCtrl._instance.MaxID - 9;
+            _spinnerLevel = GameCtrl._instance.MaxID - 9;
         }
-        if(_sl < 1)
+        if(_spinnerLevel < 1)
         {
-            _sl = 1;
+            _spinnerLevel = 1;
         }
         BoxItem go = GameObject.Instantiate(Resources.Load<BoxItem>("GiftBox"), _point.transform);
-        go.Init(_sl, _point);
+        go.Init(_spinnerLevel, _point);
     }
 }

@@ -29,9 +29,9 @@ public class BoxItem : MonoBehaviour
     }
 
     //指定ID起始化
-    public void Init(int _sl, PointItem _point)
+    public void Init(int _spinnerLevel, PointItem _point)
     {
-        spinnerLevel = _sl;
+        spinnerLevel = _spinnerLevel;
         transform.localPosition = new Vector3(0, 720, 0);
         TweenPosition.Begin(gameObject, 0.5f, Vector3.zero);
         point = _point;

@@ -108,8 +108,8 @@ public class GainCtrl : MonoBehaviour
         {
             for (int i = (int)(leaveSecond / 10); i > 0; i--)
             {
-                if (GameCtrl._instance.GetRandmPoint() != null) {
-                    BoxCtrl.CreateBox(1, GameCtrl._instance.GetRandmPoint());
+                if (GameCtrl._instance.GetRandomPoint() != null) {
+                    BoxCtrl.CreateBox(1, GameCtrl._instance.GetRandomPoint());
                 }
             }
         }

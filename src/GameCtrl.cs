@@ -94,7 +94,7 @@ public class GameCtrl : MonoBehaviour
             AddPoints(i + 1);
             transform.Find("LandingPoints").GetComponent<UIGrid>().enabled = true;
         }
-        UpdateLevelBay();
+        UpdateLevelBar();
     }
     // Use this for initialization
     void Start()
@@ -159,7 +159,7 @@ public class GameCtrl : MonoBehaviour
         isHelp = PlayerPrefs.GetInt("isHelp", 2);
         level = PlayerPrefs.GetInt("level", 1);
         experience = PlayerPrefs.GetInt("experience");
-        UpdateLevelBay();
+        UpdateLevelBar();
         MaxID = PlayerPrefs.GetInt("MaxID");
         // With no saved coin string, numCoin keeps its default of zero.
         if (PlayerPrefs.GetString("numCoin") !=string.Empty)
@@ -264,13 +264,13 @@ public class GameCtrl : MonoBehaviour
 
         // goodsItem is offset by two, so goods id 2 sits at index 0, which matches GoodsCtrl.Init
         // using i + 2.
-        if (numCoin >= goodsCtrl.goodsItem[_id - 2].price && GetRandmPoint() != null)
+        if (numCoin >= goodsCtrl.goodsItem[_id - 2].price && GetRandomPoint() != null)
         {
             AudioCtrl._instance.PlayBuyAudio();
             numCoin -= goodsCtrl.goodsItem[_id - 2].price;
-            // A second GetRandmPoint call picks a fresh random free point, which may differ from
+            // A second GetRandomPoint call picks a fresh random free point, which may differ from
             // the one tested above.
-            BoxCtrl.CreateBox(_id, GetRandmPoint());
+            BoxCtrl.CreateBox(_id, GetRandomPoint());
             goodsCtrl.goodsItem[_id - 2].BuyNum += 1;
             PlayerPrefs.SetInt("BuyNum_" + _id, goodsCtrl.goodsItem[_id - 2].BuyNum);
             // The purchase count is stored under BuyNum_id before the price is recalculated from
@@ -294,10 +294,10 @@ public class GameCtrl : MonoBehaviour
     {
         Debug.Log("isGoodsAD"+isGoodsAD);
 
-        if (GetRandmPoint() != null)
+        if (GetRandomPoint() != null)
         {
             goodsCtrl.goodsItem[_id - 2].isAD = false;
-            BoxCtrl.CreateBox(_id, GetRandmPoint());
+            BoxCtrl.CreateBox(_id, GetRandomPoint());
             GameObject.FindGameObjectWithTag("Free").transform.gameObject.SetActive(false);
             // The free-item slot becomes available again after 180 seconds.
             Invoke("OpenGoodsAD", 180);
@@ -599,10 +599,10 @@ public class GameCtrl : MonoBehaviour
         experience += _e;
         // The level check is delayed 1.2 seconds, so several experience gains within that window
         // are applied together.
-        Invoke("UpdateLevelBay", 1.2f);
+        Invoke("UpdateLevelBar", 1.2f);
     }
 
-    public void UpdateLevelBay()
+    public void UpdateLevelBar()
     {
         float n = 0;
 
@@ -630,12 +630,12 @@ public class GameCtrl : MonoBehaviour
             level += 1;
             experience = 0;
             _instance.AddPoints( level);
-            UpdateLevelBay();
+            UpdateLevelBar();
         }
         transform.Find("LevelBar").Find("bg").Find("Label").GetComponent<UILabel>().text = level.ToString();
     }
 
-   public PointItem GetRandmPoint()
+   public PointItem GetRandomPoint()
     {
         List<PointItem> tempList = new List<PointItem>(); 
         for (int i = 0; i < pointsCtrl.Count; i++)

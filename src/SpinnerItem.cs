@@ -157,7 +157,7 @@ public class SpinnerItem : UIDragDropItem
         }
         else if (surface.tag.Equals("Spinner"))
         {
-            DrogToSpinner(surface.GetComponent<SpinnerItem>());
+            DragToSpinner(surface.GetComponent<SpinnerItem>());
         }
         else if (surface.tag.Equals("Trash"))
         {
@@ -220,7 +220,7 @@ public class SpinnerItem : UIDragDropItem
     /// 拖到其他Spinner上时
     /// </summary>
     /// <param name="_Spinner"></param>
-    void DrogToSpinner(SpinnerItem _Spinner)
+    void DragToSpinner(SpinnerItem _Spinner)
     {
         // ++ID raises this spinner's level first, so everything below uses the merged level. Two
         // level-3 spinners give a level-4 target.

@@ -35,7 +35,7 @@ public class TestGameCtrl : MonoBehaviour
     /// <summary>
     /// Returns a random empty slot, or null when the board is full, so callers must handle null.
     /// </summary>
-    public PointItem GetRandmPoint()
+    public PointItem GetRandomPoint()
     {
         List<PointItem> list = new List<PointItem>();
         for (int i = 0; i < pointsCtrl.Count; i++)
