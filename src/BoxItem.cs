@@ -76,9 +76,9 @@ public class BoxItem : MonoBehaviour
     //打开宝箱的动画效果
     IEnumerator OpenBoxAnim()
     {
-        UISprite uis = transform.transform.GetComponent<UISprite>();
+        UISprite uis = GetComponent<UISprite>();
         // Disabling the collider stops a second click while the box is still opening.
-        transform.transform.GetComponent<BoxCollider2D>().enabled = false;
+        GetComponent<BoxCollider2D>().enabled = false;
         float t = 0;
         int i = 1;
         while (true)

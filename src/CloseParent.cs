@@ -14,14 +14,14 @@ public class CloseParent : MonoBehaviour
     /// </summary>
     public void Help1Close()
     {
-        transform.parent.transform.gameObject.SetActive(false);
+        transform.parent.gameObject.SetActive(false);
         GameCtrl._instance.isHelp++;
     }
 
     public void Close()
     {
-        transform.parent.transform.gameObject.SetActive(false);
-        Debug.Log("Close" + transform.parent.transform.gameObject.activeSelf);
+        transform.parent.gameObject.SetActive(false);
+        Debug.Log("Close" + transform.parent.gameObject.activeSelf);
     }
 
     public void Destroy()

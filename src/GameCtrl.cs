@@ -110,7 +110,7 @@ public class GameCtrl : MonoBehaviour
             helpCtrl.transform.Find("View_1").gameObject.SetActive(false);
         }
         handCtrl.ShowHand();
-        UpdateText(numCoin, objCoinText.GetComponent<UILabel>());   
+        UpdateText(numCoin, objCoinText);   
     }
 
     // Update is called once per frame
@@ -298,14 +298,14 @@ public class GameCtrl : MonoBehaviour
         {
             goodsCtrl.goodsItem[_id - 2].isAD = false;
             BoxCtrl.CreateBox(_id, GetRandomPoint());
-            GameObject.FindGameObjectWithTag("Free").transform.gameObject.SetActive(false);
+            GameObject.FindGameObjectWithTag("Free").SetActive(false);
             // The free-item slot becomes available again after 180 seconds.
             Invoke("OpenGoodsAD", 180);
         }
         else
         {
             objSorry.gameObject.SetActive(true);
-            goodsCtrl.transform.gameObject.SetActive(false);
+            goodsCtrl.gameObject.SetActive(false);
         }         
     }
     void OpenGoodsAD()
@@ -318,7 +318,7 @@ public class GameCtrl : MonoBehaviour
         // Every coin gain is scaled by the current multiplier, so during the ad bonus 50 coins add
         // 100.
         numCoin += n * (decimal)addition;
-        UpdateText(numCoin, objCoinText.GetComponent<UILabel>());
+        UpdateText(numCoin, objCoinText);
         AudioCtrl._instance.PlayCoinAudio();
     }
 
@@ -333,19 +333,19 @@ public class GameCtrl : MonoBehaviour
         // Thresholds are strict, so exactly 1000 still shows as 1000.00, and 1500 shows as 1.50K.
         if (_coin> 1000000000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin / 1000000000).ToString("f2") + "G";
+            _uiLabel.text = (_coin / 1000000000).ToString("f2") + "G";
         }
         else if (_coin > 1000000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin / 1000000).ToString("f2") + "M";
+            _uiLabel.text = (_coin / 1000000).ToString("f2") + "M";
         }
         else if (_coin > 1000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin/1000).ToString("f2") + "K";
+            _uiLabel.text = (_coin/1000).ToString("f2") + "K";
         }
         else
         {
-            _uiLabel.GetComponent<UILabel>().text = _coin.ToString("f2");
+            _uiLabel.text = _coin.ToString("f2");
         }
 
     }
@@ -353,19 +353,19 @@ public class GameCtrl : MonoBehaviour
     {
         if (_coin > 1000000000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin / 1000000000).ToString("f2") + "G" + _laterString;
+            _uiLabel.text = (_coin / 1000000000).ToString("f2") + "G" + _laterString;
         }
         else if (_coin > 1000000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin / 1000000).ToString("f2") + "M" + _laterString;
+            _uiLabel.text = (_coin / 1000000).ToString("f2") + "M" + _laterString;
         }
         else if (_coin > 1000)
         {
-            _uiLabel.GetComponent<UILabel>().text = (_coin / 1000).ToString("f2") + "K" + _laterString;
+            _uiLabel.text = (_coin / 1000).ToString("f2") + "K" + _laterString;
         }
         else
         {
-            _uiLabel.GetComponent<UILabel>().text = _coin.ToString("f2") + _laterString;
+            _uiLabel.text = _coin.ToString("f2") + _laterString;
         }
 
     }
@@ -642,7 +642,7 @@ public class GameCtrl : MonoBehaviour
         {
             // A point is free when isHaveItem is -1 and it is active, so hidden points never
             // receive items.
-            if (pointsCtrl[i].isHaveItem == -1&& pointsCtrl[i].gameObject.activeSelf == true)
+            if (pointsCtrl[i].isHaveItem == -1&& pointsCtrl[i].gameObject.activeSelf)
             {
                 tempList.Add(pointsCtrl[i]);
             }

@@ -22,7 +22,7 @@ public class GoodsCtrl : MonoBehaviour {
         goodsItem = new GoodsItem[39];
         for (int i = 0; i < goodsItem.Length; i++)
         {
-            goodsItem[i] = Instantiate(Resources.Load<GoodsItem>("GoodsBar"), transform.Find("GoodsScrollView").transform);
+            goodsItem[i] = Instantiate(Resources.Load<GoodsItem>("GoodsBar"), transform.Find("GoodsScrollView"));
             goodsItem[i].Init(i + 2);
         }
         transform.Find("GoodsScrollView").GetComponent<UIGrid>().enabled = true;

@@ -65,8 +65,7 @@ public class GoodsItem : MonoBehaviour
 
         // The prefab must have children named spinner, price, free, bg, grybox, lock and BuyBtn.
         icon = transform.Find("spinner").GetComponent<UISprite>();
-        string strHave = "Spinner_" + ID;
-        icon.spriteName = strHave;
+        icon.spriteName = "Spinner_" + ID;
         icon.MakePixelPerfect();
         pText = transform.Find("price").GetComponent<UILabel>();
 
@@ -108,7 +107,7 @@ public class GoodsItem : MonoBehaviour
         }
         else
         {
-            price *= (decimal)1.15f;
+            price *= 1.15M;
         }
         GameCtrl._instance.UpdateText(price, pText);
     }

@@ -16,7 +16,7 @@ public class HandCtrl : MonoBehaviour {
     /// </summary>
     public void DestroySelf()
     {
-        Destroy(transform.gameObject);
+        Destroy(gameObject);
     }
 
 	// Update is called once per frame
@@ -47,7 +47,7 @@ public class HandCtrl : MonoBehaviour {
                 break;
             //箱子
             case 1:
-                transform.position = GameCtrl._instance.transform.Find("boxCtrl").transform.position;
+                transform.position = GameCtrl._instance.transform.Find("boxCtrl").position;
                 break;
             //落点
             case 2:
@@ -80,7 +80,7 @@ public class HandCtrl : MonoBehaviour {
                 // first two it finds.
                 if (points.Count >= 2)
                 {
-                    TweenPosition tps = transform.transform.GetComponent<TweenPosition>();
+                    TweenPosition tps = GetComponent<TweenPosition>();
                     tps.to = points[0].transform.localPosition;
                     tps.from = points[1].transform.localPosition;
                     GetComponent<UISprite>().enabled = true;
@@ -89,7 +89,7 @@ public class HandCtrl : MonoBehaviour {
                 break;
             case 5:
                 GameCtrl._instance.helpCtrl.transform.Find("View_5").gameObject.SetActive(true);
-                transform.position = GameCtrl._instance.transform.Find("boxCtrl").transform.position;
+                transform.position = GameCtrl._instance.transform.Find("boxCtrl").position;
                 break;
             case 6:
                 GameCtrl._instance.helpCtrl.transform.Find("View_5").gameObject.SetActive(false);

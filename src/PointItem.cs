@@ -27,7 +27,7 @@ public class PointItem : MonoBehaviour
 
         // The default of -1 makes slots with no saved state start empty.
         isHaveItem = PlayerPrefs.GetInt("Point_" + ID, -1);
-        transform.gameObject.name = "Point" + _id;
+        gameObject.name = "Point" + _id;
 
         UpdateShow();
     }
@@ -35,7 +35,7 @@ public class PointItem : MonoBehaviour
     //开放落点
     public void OpenPoint()
     {
-        transform.gameObject.SetActive(true);
+        gameObject.SetActive(true);
         StartCoroutine("LightAnimation");
     }
 

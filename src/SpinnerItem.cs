@@ -61,7 +61,7 @@ public class SpinnerItem : UIDragDropItem
     protected override void Update()
     {
         // rotateSpeed is in turns per second, so a value of 2 spins the icon 720° per second.
-        icon.transform.Rotate(Vector3.forward * Time.deltaTime / 1f * 360 * GameCtrl._instance.rotateSpeed);
+        icon.transform.Rotate(Vector3.forward * Time.deltaTime * 360 * GameCtrl._instance.rotateSpeed);
 
         if (isAddSpeed)
         {
@@ -235,7 +235,7 @@ public class SpinnerItem : UIDragDropItem
             transform.position = _Spinner.transform.position;
             UISprite go = Instantiate(Resources.Load<UISprite>("MergeLight"), _Spinner.transform);
             go.depth = 1;
-            Destroy(go.transform.gameObject, 0.8f);
+            Destroy(go.gameObject, 0.8f);
             Destroy(gameObject);
             AudioCtrl._instance.PlayMergerAudio();
 
@@ -253,7 +253,7 @@ public class SpinnerItem : UIDragDropItem
             TweenPosition tpStar = Instantiate(Resources.Load<TweenPosition>("ExpStar"), starPos.transform);
             // The start offset is relative to the star icon, so the star flies from the merged
             // slot to the icon.
-            tpStar.from = _Spinner.transform.parent.transform.localPosition - starPos.transform.localPosition;
+            tpStar.from = _Spinner.transform.parent.localPosition - starPos.transform.localPosition;
             tpStar.enabled = true;
             Destroy(tpStar.gameObject, 1.5f);
 
