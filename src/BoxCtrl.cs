@@ -54,7 +54,7 @@ public class BoxCtrl : MonoBehaviour
                     CreateNumber += 1;
 
                     // Counts up to 11, so every 11th box is a gift box once MaxID is above 5.
-                    if(CreateNumber > 10)
+                    if(CreateNumber > LuckyNumber)
                     {
                         CreateNumber = 0;
                         if(GameCtrl._instance.MaxID > 5)
